@@ -3,7 +3,6 @@ using Talbenor.Web.UI.Common.Util;
 using Talbenor.Web.UI.Controls;
 using Talbenor.Web.UI.Controls.Admin;
 using Talbenor.Web.UI.Controls.Button;
-using Talbenor.Web.UI.Controls.Util;
 using Talbenor.Web.UI.OpenLayers;
 using System;
 using System.Linq;

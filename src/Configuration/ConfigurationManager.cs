@@ -1,4 +1,3 @@
-using Talbenor.WML.EditingExtender.Configuration.DataAccess.EditingConfigurationTableAdapters;
 using System.Web;
 using Talbenor.WML.EditingExtender.Configuration.DataAccess;
 using System.Linq;

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="EditingComponentService.asmx.cs" Class="Talbenor.WML.EditingExtender.EditingComponentService" %>
