@@ -160,9 +160,14 @@ namespace Talbenor.WML.EditingExtender.Tests
         {
             TestSite.Run(() =>
             {
-                Assert.Equal("GeognoSIS|Webmap|Add|EDT", new KeyedEditingDialog().Key());
-                Assert.Equal("GeognoSIS|Webmap|Add|EDT 9.0", new KeyedAdminDialog().Key());
-                Assert.Equal("GeognoSIS|Webmap|Add|EDT 9.0", new KeyedAdminControl().Key());
+                var dialog = new KeyedEditingDialog();
+                var adminDialog = new KeyedAdminDialog();
+                var adminControl = new KeyedAdminControl();
+
+                Assert.False(dialog.IsLicenced() || adminDialog.IsLicenced() || adminControl.IsLicenced());
+                Assert.Equal("GeognoSIS|Webmap|Add|EDT", dialog.Key);
+                Assert.Equal("GeognoSIS|Webmap|Add|EDT 9.0", adminDialog.Key);
+                Assert.Equal("GeognoSIS|Webmap|Add|EDT 9.0", adminControl.Key);
             });
         }
 
@@ -220,51 +225,33 @@ namespace Talbenor.WML.EditingExtender.Tests
 
         private class KeyedEditingDialog : EditingDialog
         {
-            private string m_key;
-
-            public string Key()
-            {
-                Assert.False(IsLicenced());
-                return m_key;
-            }
+            public string Key { get; private set; }
 
             public override bool IsLicenced(string key)
             {
-                m_key = key;
+                Key = key;
                 return base.IsLicenced(key);
             }
         }
 
         private class KeyedAdminDialog : AdminDialog
         {
-            private string m_key;
-
-            public string Key()
-            {
-                Assert.False(IsLicenced());
-                return m_key;
-            }
+            public string Key { get; private set; }
 
             public override bool IsLicenced(string key, string version)
             {
-                m_key = key + " " + version;
+                Key = key + " " + version;
                 return base.IsLicenced(key, version);
             }
         }
 
         private class KeyedAdminControl : AdminControl
         {
-            private string m_key;
-
-            public string Key()
-            {
-                Assert.False(IsLicenced());
-                return m_key;
-            }
+            public string Key { get; private set; }
 
             public override bool IsLicenced(string key, string version)
             {
-                m_key = key + " " + version;
+                Key = key + " " + version;
                 return base.IsLicenced(key, version);
             }
         }

@@ -36,10 +36,7 @@ namespace Talbenor.WML.EditingExtender.Tests
         {
             TestSite.Run(() =>
             {
-                TestSite.CreateDatabase();
-                var service = new EditingComponentService();
-                service.CreateLayerInfo(NewLayer());
-                HttpContext.Current.Application.Clear();
+                EditingComponentService service = ServiceWithStoredLayer();
 
                 EditableLayer first = service.GetLayerInfo(12, "Roads");
 
@@ -71,10 +68,7 @@ namespace Talbenor.WML.EditingExtender.Tests
         {
             TestSite.Run(() =>
             {
-                TestSite.CreateDatabase();
-                var service = new EditingComponentService();
-                service.CreateLayerInfo(NewLayer());
-                HttpContext.Current.Application.Clear();
+                EditingComponentService service = ServiceWithStoredLayer();
                 SchemaColumn type = service.GetLayerInfo(12, "Roads").SchemaColumns.Single(c => c.DisplayName == "Type");
                 SchemaColumnValue kept = type.Values.Single(v => v.Label == "Main");
                 kept.Label = "Trunk";
@@ -97,10 +91,7 @@ namespace Talbenor.WML.EditingExtender.Tests
         {
             TestSite.Run(() =>
             {
-                TestSite.CreateDatabase();
-                var service = new EditingComponentService();
-                service.CreateLayerInfo(NewLayer());
-                HttpContext.Current.Application.Clear();
+                EditingComponentService service = ServiceWithStoredLayer();
                 SchemaColumn type = service.GetLayerInfo(12, "Roads").SchemaColumns.Single(c => c.DisplayName == "Type");
                 type.IsFreeDataEntry = true;
 
@@ -175,6 +166,15 @@ namespace Talbenor.WML.EditingExtender.Tests
                 Assert.Contains(lines, l => l.Contains(" CreateLayerInfo: System.Exception: CreateEditableLayer failed"));
                 Assert.Equal(0, TestSite.Count("EditableLayer"));
             });
+        }
+
+        private static EditingComponentService ServiceWithStoredLayer()
+        {
+            TestSite.CreateDatabase();
+            var service = new EditingComponentService();
+            service.CreateLayerInfo(NewLayer());
+            HttpContext.Current.Application.Clear();
+            return service;
         }
 
         private static EditableLayer NewLayer()
