@@ -71,6 +71,7 @@ CONF
         /logfile="$RUN/fastcgi.log" >"$RUN/fastcgi.out" 2>&1 &
     echo $! > "$RUN/fastcgi.pid"
     nginx -c "$RUN/nginx.conf" -p "$RUN"
+    for _ in $(seq 30); do (exec 3<>/dev/tcp/127.0.0.1/$FASTCGI_PORT) 2>/dev/null && break; sleep 1; done
     echo "Serving http://127.0.0.1:$PORT/Default.aspx (stop with ./run.sh stop)"
 }
 

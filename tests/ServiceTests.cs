@@ -126,6 +126,13 @@ namespace Talbenor.WML.EditingExtender.Tests
                 Assert.Equal(note.Id, stored.SchemaColumns.Single(c => c.DisplayName == "Note").Id);
                 Assert.Equal("Two", stored.SchemaColumns.Single(c => c.DisplayName == "Width").Values.Single().Label);
                 Assert.Equal(1, TestSite.Count("SchemaColumnValues"));
+
+                ConfigurationManager.RefreshSchemaColumns(new[] { "Height" }.Select(n => new SchemaColumn { DisplayName = n }), layer.Id.ToString());
+                Assert.Equal("Height", service.GetLayerInfo(12, "Roads").SchemaColumns.Single().DisplayName);
+
+                service.Synchronise(new SchemaColumn[0], layer.Id.ToString());
+                Assert.Empty(service.GetLayerInfo(12, "Roads").SchemaColumns);
+                Assert.Equal(0, TestSite.Count("SchemaColumn"));
             });
         }
 

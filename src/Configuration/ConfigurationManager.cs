@@ -12,7 +12,8 @@ namespace Talbenor.WML.EditingExtender.Configuration
     {
         private static readonly object m_getLayersLock = new object();
         private static readonly object m_createLayerLock = new object();
-        private static readonly object m_updateColumnLock = new object();
+        // Loads take the update lock too, so a load cannot store a layer after an update cleared it.
+        private static readonly object m_updateColumnLock = m_getLayersLock;
 
         public static EditableLayer GetLayerInfo(int geognosisLayerId, string overlayName)
         {
@@ -136,7 +137,7 @@ namespace Talbenor.WML.EditingExtender.Configuration
         /// <summary>
         /// Shares the update lock with UpdateSchemaColumn, so column writes and cache clears do not
         /// interleave. The layer to clear is looked up from the first column only, so all columns
-        /// given are expected to belong to layerId.
+        /// given are expected to belong to layerId; without columns it is found by layerId in the cache.
         /// </summary>
         public static System.Collections.Generic.IEnumerable<SchemaColumn> RefreshSchemaColumns(System.Collections.Generic.IEnumerable<SchemaColumn> columns, string layerId)
         {
@@ -144,15 +145,24 @@ namespace Talbenor.WML.EditingExtender.Configuration
             {
                 var editDb = new EditingDb();
 
-                editDb.RefreshColumns(columns, layerId);
+                columns = editDb.RefreshColumns(columns, layerId);
 
-                // An empty sequence passes null to the lookup here.
-                var layer = editDb.GetLayerForColumn(columns.FirstOrDefault());
+                var layer = columns.Any() ? editDb.GetLayerForColumn(columns.First()) : null;
 
                 if (layer != null)
                 {
                     var layerCacheKey = string.Format("{0}_{1}_editableLayer", layer.GeognoSIS8OverlaysID, layer.OverlayName);
                     HttpContext.Current.Application[layerCacheKey] = null;
+                }
+                else
+                {
+                    foreach (var key in HttpContext.Current.Application.AllKeys)
+                    {
+                        if ((HttpContext.Current.Application[key] as EditableLayer)?.Id == System.Guid.Parse(layerId))
+                        {
+                            HttpContext.Current.Application[key] = null;
+                        }
+                    }
                 }
             }
 

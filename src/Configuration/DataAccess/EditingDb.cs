@@ -299,14 +299,14 @@ namespace Talbenor.WML.EditingExtender.Configuration.DataAccess
 
                 transaction = conn.BeginTransaction();
 
-                var enumerable = columns as SchemaColumn[] ?? columns.ToArray();
+                columns = columns as SchemaColumn[] ?? columns.ToArray();
                 // layerId must be Guid text. Otherwise Guid.Parse throws, the transaction is
                 // rolled back and the error is wrapped below.
                 var guid = Guid.Parse(layerId);
 
                 // Only columns without an id are written here. Columns that already exist are
                 // neither updated nor touched, apart from the prune below.
-                var newColumns = enumerable.Where(x => x.Id == Guid.Empty);
+                var newColumns = columns.Where(x => x.Id == Guid.Empty);
 
                 foreach (var column in newColumns)
                 {
@@ -335,7 +335,7 @@ namespace Talbenor.WML.EditingExtender.Configuration.DataAccess
                 }                
             }
 
-            // Returns the input sequence, whose new columns now carry their assigned ids.
+            // Returns the columns as enumerated once, the new ones now carrying their assigned ids.
             return columns;
         }
 
@@ -343,7 +343,9 @@ namespace Talbenor.WML.EditingExtender.Configuration.DataAccess
 
         private void RemoveUnusedColumns(DbConnection oConn, IEnumerable<SchemaColumn> columns, Guid layerId)
         {
-            IEnumerable<Guid> existingIds = columns.Select(c => c.Id);
+            // An empty list keeps only Guid.Empty, which no stored column has, so the NOT IN list
+            // stays well-formed and every column of the layer is removed.
+            IEnumerable<Guid> existingIds = columns.Select(c => c.Id).DefaultIfEmpty();
 
             int count = 0;
             var deleteParameters = new List<IDataParameter>();
