@@ -263,14 +263,14 @@ namespace Talbenor.WML.EditingExtender.Configuration.DataAccess
 
                 IDataParameter[] parameter = { GetParameter("ID", column.Id, Provider) };
 
-                EditingConfiguration.EditableLayerDataTable layerRow = new EditingConfiguration.EditableLayerDataTable();
+                EditingConfiguration.EditableLayerDataTable layerTable = new EditingConfiguration.EditableLayerDataTable();
 
                 conn.Open();
 
-                RunQuery(conn, ConnectionString, query, parameter, layerRow, Provider);
+                RunQuery(conn, ConnectionString, query, parameter, layerTable, Provider);
 
                 // Returns null when the column id matches no row or has no layer.
-                if (layerRow.Rows.Count > 0) result = layerRow[0];
+                if (layerTable.Rows.Count > 0) result = layerTable[0];
             }
             finally
             {
@@ -365,12 +365,11 @@ namespace Talbenor.WML.EditingExtender.Configuration.DataAccess
             // removed column. The same parameters serve both deletes because they share the layer
             // id and the keep list.
             var deleteValuesQuery = $"DELETE FROM [SchemaColumnValues] WHERE [SchemaColumnID] IN (SELECT [ID] FROM SchemaColumn WHERE [EditableOverlayID]={layerIdParam} AND [ID] NOT IN ({string.Join(",", deleteParamIds)}))";
-            var numberOfDeletedRecords = 0;
-            RunQuery(oConn, deleteValuesQuery, deleteParameters.ToArray(), out numberOfDeletedRecords, Provider);
+            RunQuery(oConn, deleteValuesQuery, deleteParameters.ToArray(), out int _, Provider);
 
 
             var deleteColumnsQuery = $"DELETE FROM SchemaColumn WHERE [EditableOverlayID]={layerIdParam} AND [ID] NOT IN ({string.Join(",", deleteParamIds)})";
-            RunQuery(oConn, deleteColumnsQuery, deleteParameters.ToArray(), out numberOfDeletedRecords, Provider);
+            RunQuery(oConn, deleteColumnsQuery, deleteParameters.ToArray(), out int _, Provider);
         }
 
         private void InsertColumn(DbConnection oConn, SchemaColumn column, Guid layerId)
