@@ -71,16 +71,16 @@ namespace Talbenor.WML.EditingExtender
             var mapConfig = Talbenor.Configuration.ConfigurationManager.GetMapConfiguration(mapName);
             if (mapConfig != null)
             {
-                var geoconfig  = mapConfig.Overlays.OfType<GeognoSIS8Overlay>();
-                if (geoconfig != null)
+                var geognosisOverlays = mapConfig.Overlays.OfType<GeognoSIS8Overlay>();
+                if (geognosisOverlays != null)
                 {
-                    var geoFirst = geoconfig.FirstOrDefault();
-                    if (geoFirst != null)
+                    var firstOverlay = geognosisOverlays.FirstOrDefault();
+                    if (firstOverlay != null)
                     {
                         config = new GeognosisLayerConfig() {
-                            GeognosisOverlayId = geoFirst.LayerId,
-                            SwdPath = geoFirst.Swd,
-                            Url = geoFirst.GetFullURL()[0] };
+                            GeognosisOverlayId = firstOverlay.LayerId,
+                            SwdPath = firstOverlay.Swd,
+                            Url = firstOverlay.GetFullURL()[0] };
 
                     }
                 }
