@@ -295,7 +295,7 @@ namespace Talbenor.WML.EditingExtender.Admin
 		/// </summary>
 		private string GetMessagesJson()
 		{
-			var messagesJson = String.Format("messages:{{ sessionFailed:{0}," +
+			return String.Format("messages:{{ sessionFailed:{0}," +
 				"overlaysFailed:{1}," +
 				"overlayDetailsFailed:{2}, " +
 				"schemaPopulatedFailed:{3}," +
@@ -317,8 +317,6 @@ namespace Talbenor.WML.EditingExtender.Admin
 				GetJsonString(EscapeInvalidJavascriptChars(CreateSchemaFailedText)),
 				GetJsonString(EscapeInvalidJavascriptChars(UpdatingText)),
 				GetJsonString(EscapeInvalidJavascriptChars(MetaDataFailedText)));
-
-			return messagesJson;
 		}
 
 		private string GetDataTypeText()
@@ -326,7 +324,7 @@ namespace Talbenor.WML.EditingExtender.Admin
 			// Keys are numeric data type codes as strings; only these fifteen codes have labels,
 			// and the gaps (such as 9, 10, 12) are left out. Each label falls back to the given
 			// English text when no resource entry is found.
-			var dataTypeText = String.Format("dataTypeText:{{ \"2\":{0}, \"3\":{1},\"4\":{2},\"5\":{3},\"6\":{4},\"7\":{5},\"8\":{6},\"11\":{7},\"14\":{8},\"16\":{9},\"17\":{10},\"18\":{11},\"19\":{12},\"20\":{13},\"21\":{14} }}",
+			return String.Format("dataTypeText:{{ \"2\":{0}, \"3\":{1},\"4\":{2},\"5\":{3},\"6\":{4},\"7\":{5},\"8\":{6},\"11\":{7},\"14\":{8},\"16\":{9},\"17\":{10},\"18\":{11},\"19\":{12},\"20\":{13},\"21\":{14} }}",
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_DataType_2", "short integer (16 bit)"))),
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_DataType_3", "long integer (32 bit)"))),
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_DataType_4", "single (32 bit floating point)"))),
@@ -343,14 +341,13 @@ namespace Talbenor.WML.EditingExtender.Admin
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_DataType_20", "long long integer (64 bit)"))),
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_DataType_21", "unsigned long long integer")))
 				);
-			return dataTypeText;
 		}
 
 		private string GetSchemaUiText()
 		{
 			// Labels for the client schema editor; each key must match the name the client script
 			// uses.
-			var schemaUiText = String.Format("uiText:{{ schemaTitle:{0}, expressionText:{1},descriptionText:{2},dataTypeText:{3},mandatoryText:{4},update:{5},freeDataEntry:{6},label:{7},value:{8},values:{9},defaultValue:{10},addButton:{11}, noDefault:{12}, removeValue:{13} }}",
+			return String.Format("uiText:{{ schemaTitle:{0}, expressionText:{1},descriptionText:{2},dataTypeText:{3},mandatoryText:{4},update:{5},freeDataEntry:{6},label:{7},value:{8},values:{9},defaultValue:{10},addButton:{11}, noDefault:{12}, removeValue:{13} }}",
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_Admin_SchemaUI_Title", "attribute"))),
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_Admin_SchemaUI_Expression", "expression"))),
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_Admin_SchemaUI_DisplayName", "display name"))),
@@ -365,7 +362,6 @@ namespace Talbenor.WML.EditingExtender.Admin
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_Admin_SchemaUI_SchemaAddButtonText", "add"))),
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_Admin_SchemaUI_SchemaNoDefaultText", "none"))),
 				GetJsonString(EscapeInvalidJavascriptChars(Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_Admin_SchemaUI_SchemaRemoveText", "remove"))));
-			return schemaUiText;
 		}
 
 
@@ -375,10 +371,9 @@ namespace Talbenor.WML.EditingExtender.Admin
 		{
 			// The open button's script is written before the control's own object, so the button
 			// exists when the control looks it up by the ID passed in the config.
-			String sOut = String.Format("{0}{1}",
+			return String.Format("{0}{1}",
 				m_openButton.RenderJavascript(),
 				base.GetJSObject());
-			return sOut;
 		}
 
 	}

@@ -44,7 +44,7 @@ namespace Talbenor.WML.EditingExtender.Admin
 			// Kept hidden until the menu item opens it. FooterId and MenuId are read from this
 			// component's properties, which are expression-bodied and so are already valid inside
 			// the constructor.
-			var adminDialog = new AdminDialog
+			ControlDialog = new AdminDialog
 			{
 				ID = "EditingAdminDlg",
 				MenuItemID = "EditingAdminMenuItem",
@@ -72,7 +72,6 @@ namespace Talbenor.WML.EditingExtender.Admin
 				UpdateFailedText = Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_Admin_EditableLayers_UpdateFailedText", "update failed"),
 				MetaDataFailedText = Utilities.GetResourceString(RESOURCE_BASE, "Talbenor_WML_EditingExtender_Admin_EditableLayers_MetadataFailedText", "failed to get layer info from config database")
 			};
-			ControlDialog = adminDialog;
 		}
 
 		/// <summary>
